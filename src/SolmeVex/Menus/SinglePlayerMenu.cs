@@ -299,12 +299,12 @@ namespace LanvaVik.Menus
                         soundBank.PlayCue("cselectsmell");
                         environment = 9;
                     }
-                    nextGameState = (int)GameState.Gameplay;
+                    nextGameState = (int)PublicEnums.GameplayState.SingleGamePlay;
                     menuActive = false;
                 }
                 if ((input.currentState.Buttons.B == ButtonState.Pressed && input.prevState.Buttons.B == ButtonState.Released))
                 {
-                    nextGameState = (int)GameState.MainMenu;
+                    nextGameState = (int)PublicEnums.GameplayState.MainMenu;
                     menuSelected = 0;
                     waitTimer = 360;
                     menuActive = false;

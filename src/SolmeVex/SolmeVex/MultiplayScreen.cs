@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 namespace LanvaVik
 {
 	internal partial class MultiplayScreen
@@ -139,6 +138,11 @@ namespace LanvaVik
 		private Texture2D background;
 		private Vector2 backgroundLoc;
 		private Vector2 backgroundOrigin;
+
+		//ground blocks, two rows along the bottom
+		private Texture2D[][] groundBlocks;
+		private Vector2[][] groundBlockLoc;
+		private Vector2 groundOrigin;
 
 		//top ring texture
 		private Texture2D topRing;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
-using LanvaVik.GameComponents.States;
 namespace LanvaVik
 {
 	partial class GameplayScreen

@@ -169,6 +169,23 @@ namespace LanvaVik
             pauseScreen = Content.Load<Texture2D>("environment/pause");
             loseScreen = Content.Load<Texture2D>("environment/lose");
 
+            //Ground blocks, two rows along the bottom of the screen
+            Texture2D ground = Content.Load<Texture2D>("environment/ground");
+            groundOrigin = new Vector2(ground.Width / 2, ground.Height / 2);
+            int blocksPerRow = 1280 / ground.Width + 1;
+            groundBlocks = new Texture2D[2][];
+            groundBlockLoc = new Vector2[2][];
+            for (int row = 0; row < 2; row++)
+            {
+                groundBlocks[row] = new Texture2D[blocksPerRow];
+                groundBlockLoc[row] = new Vector2[blocksPerRow];
+                for (int i = 0; i < blocksPerRow; i++)
+                {
+                    groundBlocks[row][i] = ground;
+                    groundBlockLoc[row][i] = new Vector2(groundOrigin.X + i * ground.Width, 720 - (2 * row + 1) * groundOrigin.Y);
+                }
+            }
+
             //Controls
             controlScreen = Content.Load<Texture2D>("menusprites/controls");
 
@@ -629,6 +646,41 @@ namespace LanvaVik
             tempTopCard = topCardPlayed;
 
             DealCards();
+        }
+
+        //x of each seat's three card places: bottom left, top left, top right, bottom right
+        private static readonly float[] cardPlaceX = { 150, 200, 250, 150, 210, 260, 1040, 1100, 1160, 1040, 1100, 1160 };
+
+        //Cards go back on the deck, to be dealt to their places again
+        private void ResetCardsOnDeck()
+        {
+            if (thisPlayer.environment == 0)
+                playPos = 0;
+            else if (thisPlayer.environment == 3)
+                playPos = 3;
+            else if (thisPlayer.environment == 6)
+                playPos = 2;
+            else if (thisPlayer.environment == 9)
+                playPos = 1;
+            countTimerPlayPos = playPos;
+
+            for (int i = 0; i < 12; i++)
+            {
+                bool bottomRow = i < 3 || i > 8;
+                dealCardsTempPos[i] = new Vector2(cardPlaceX[i], bottomRow ? 575 : 150);
+                playerCardPos[i] = new Vector2(deckPos.X - 10, deckPos.Y - 10);
+            }
+        }
+
+        //Cards leave the table off its edges, and the deck comes back from its place
+        private void SetReshuffleLocations()
+        {
+            tempDeckPos = new Vector2(800, 740);
+            for (int i = 0; i < 12; i++)
+            {
+                bool bottomRow = i < 3 || i > 8;
+                dealCardsTempPos[i] = new Vector2(cardPlaceX[i], bottomRow ? 1200 : -600);
+            }
         }
     }
 }

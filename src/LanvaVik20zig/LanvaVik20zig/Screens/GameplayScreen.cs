@@ -6,10 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
-using CardEngine;
-using GooeyFaceLibrary;
-using Microsoft.Xna.Framework.Net;
 
 namespace LanvaVik
 {

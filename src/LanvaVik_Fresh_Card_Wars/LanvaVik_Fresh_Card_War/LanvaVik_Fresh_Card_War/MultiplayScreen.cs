@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using System.IO.IsolatedStorage;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace LanvaVik
