@@ -20,7 +20,7 @@ namespace LanvaVik
                     if ((input.currentState.ThumbSticks.Left.X > 0 && input.prevState.ThumbSticks.Left.X == 0 ||
                         input.currentState.ThumbSticks.Right.X > 0 && input.prevState.ThumbSticks.Right.X == 0 ||
                         input.currentState.DPad.Right == ButtonState.Pressed && input.prevState.DPad.Right == ButtonState.Released) &&
-                        thisPlayer.eliminated == false && cardSelectAllow == false)
+                        thisPlayer.eliminated == false && cardSelectAllow == true)
                     {
                         thisPlayer.cardSelected++;
 
@@ -46,7 +46,7 @@ namespace LanvaVik
                     if ((input.currentState.ThumbSticks.Left.X < 0 && input.prevState.ThumbSticks.Left.X == 0 ||
                         input.currentState.ThumbSticks.Right.X < 0 && input.prevState.ThumbSticks.Right.X == 0 ||
                         input.currentState.DPad.Left == ButtonState.Pressed && input.prevState.DPad.Left == ButtonState.Released) &&
-                        thisPlayer.eliminated == false && cardSelectAllow == false)
+                        thisPlayer.eliminated == false && cardSelectAllow == true)
                     {
                         thisPlayer.cardSelected--;
 
