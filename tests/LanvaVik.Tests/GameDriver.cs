@@ -1,0 +1,113 @@
+extern alias game;
+using System;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using GamePad = game::Microsoft.Xna.Framework.Input.GamePad;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LanvaVik.Tests
+{
+    // Runs Game1 frame by frame (under Xvfb), as Program.Main runs it, and presses pads through the GamePad stand-in.
+    sealed class GameDriver : IDisposable
+    {
+        public Game1 Game { get; }
+
+        public GameDriver()
+        {
+            // each game starts as a fresh program does: nobody signed in
+            Field<System.Collections.IDictionary>(Gamer.SignedInGamers, "gamers").Clear();
+            Game = new Game1();
+            Game.IsFixedTimeStep = false;
+            Game.InactiveSleepTime = TimeSpan.Zero;
+            Game.RunOneFrame();
+        }
+
+        public int State
+        {
+            get { return Field<int>(Game, "gameState"); }
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (property != null)
+                {
+                    return (T)property.GetValue(owner);
+                }
+            }
+            throw new MissingMemberException(owner.GetType().Name, name);
+        }
+
+        // one frame; the software renderer is slow, so only every tenth frame is drawn
+        public void Frame()
+        {
+            if (++frameCount % 10 != 0)
+            {
+                Game.SuppressDraw();
+            }
+            Game.RunOneFrame();
+        }
+
+        int frameCount;
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Frame();
+            }
+        }
+
+        // runs frames until done() holds; false when maxFrames pass first
+        public bool RunUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                Frame();
+            }
+            return done();
+        }
+
+        // holds buttons on a pad for a few frames, then lets go for a few frames
+        public void Press(PlayerIndex pad, Buttons buttons)
+        {
+            GamePad.Press(pad, buttons);
+            Frames(3);
+            GamePad.Press(pad, null);
+            Frames(3);
+        }
+
+        // from the first frame to the main menu, with pad One pressing A
+        public void ToMainMenu()
+        {
+            Assert.True(RunUntil(() => State == 0, 600));
+            GamePad.Press(PlayerIndex.One, Buttons.A);
+            Assert.True(RunUntil(() => State == 1, 60));
+            GamePad.Press(PlayerIndex.One, null);
+        }
+
+        public void Dispose()
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                GamePad.Press((PlayerIndex)i, null);
+            }
+            Game.Dispose();
+            // MonoGame shuts its sound down with the game and would not start it again in this process
+            FieldInfo soundState = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic);
+            soundState.SetValue(null, Enum.ToObject(soundState.FieldType, 0));
+        }
+    }
+}
