@@ -50,10 +50,10 @@ namespace LanvaVik.Tests
             throw new MissingMemberException(owner.GetType().Name, name);
         }
 
-        // one frame; the software renderer is slow, so only every tenth frame is drawn
+        // one frame; the software renderer is slow, so only one frame a second is drawn
         public void Frame()
         {
-            if (++frameCount % 10 != 0)
+            if (++frameCount % 60 != 0)
             {
                 Game.SuppressDraw();
             }
