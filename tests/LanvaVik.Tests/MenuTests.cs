@@ -113,7 +113,8 @@ namespace LanvaVik.Tests
                     game.Press(PlayerIndex.One, Buttons.DPadDown);
                 }
                 game.Press(PlayerIndex.One, Buttons.A);
-                Assert.True(game.RunUntil(() => exited, 120));
+                // the whistle plays out in real time, however fast the frames run
+                Assert.True(game.RunUntil(() => exited, 100000));
                 Assert.Equal(6, game.State);
             }
         }
