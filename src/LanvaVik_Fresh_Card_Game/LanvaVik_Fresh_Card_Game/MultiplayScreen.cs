@@ -12,7 +12,7 @@ namespace LanvaVik
     {
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
             float drawLayer = 0.95f;
 
             spriteBatch.Draw(background, backgroundLoc, null, Color.White, 0f, backgroundOrigin,
