@@ -78,7 +78,7 @@ namespace LanvaVik.Tests
         }
 
         [Fact]
-        public void TwoPadsPlayTheirTurnsAgainstComputerSeatsUntilABarIsLost()
+        public void TwoPadsPlayTheirTurnsAgainstComputerSeatsUntilABarIsLostAndTheCardsAreDealtAgain()
         {
             using (GameDriver game = new GameDriver())
             {
@@ -103,6 +103,15 @@ namespace LanvaVik.Tests
                 }
                 Assert.True(humanPlays > 0);
                 Assert.Single(players, player => player.lanvaVikBars == 2);
+                for (int pad = 0; pad < 2; pad++)
+                {
+                    GamePad.Press((PlayerIndex)pad, null);
+                }
+
+                // the cards go back on the deck and a new round is dealt
+                Assert.True(game.RunUntil(() => GameDriver.Field<bool>(screen, "animateDealCards"), 5000));
+                Assert.True(game.RunUntil(() => !GameDriver.Field<bool>(screen, "animateDealCards"), 5000));
+                Assert.All(players, player => Assert.DoesNotContain(0, player.playerCards));
             }
         }
     }
