@@ -1,6 +1,7 @@
 extern alias game;
 using System;
 using System.Reflection;
+using LanvaVik.Menus;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
@@ -89,13 +90,15 @@ namespace LanvaVik.Tests
             Frames(3);
         }
 
-        // from the first frame to the main menu, with pad One pressing A
+        // from the first frame to the main menu, with pad One pressing A, until its cards are in place
         public void ToMainMenu()
         {
             Assert.True(RunUntil(() => State == 0, 600));
             GamePad.Press(PlayerIndex.One, Buttons.A);
             Assert.True(RunUntil(() => State == 1, 60));
             GamePad.Press(PlayerIndex.One, null);
+            MainMenu menu = Field<MainMenu>(Game, "mainMenu");
+            Assert.True(RunUntil(() => !Field<bool>(menu, "animateMenuCards"), 600));
         }
 
         public void Dispose()

@@ -1,7 +1,6 @@
 extern alias game;
 using System;
 using System.Linq;
-using LanvaVik.Menus;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -16,8 +15,6 @@ namespace LanvaVik.Tests
         static GameplayScreen StartGame(GameDriver game)
         {
             game.ToMainMenu();
-            MainMenu menu = GameDriver.Field<MainMenu>(game.Game, "mainMenu");
-            Assert.True(game.RunUntil(() => !GameDriver.Field<bool>(menu, "animateMenuCards"), 600));
             game.Press(PlayerIndex.One, Buttons.DPadDown);
             game.Press(PlayerIndex.One, Buttons.A);
             game.Press(PlayerIndex.One, Buttons.A);

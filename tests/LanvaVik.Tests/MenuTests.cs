@@ -11,12 +11,10 @@ namespace LanvaVik.Tests
     public class MenuTests
     {
         // to the main menu, its cards in place, the cursor on row 0
-        static GameDriver MainMenu(GameDriver game = null)
+        static GameDriver MainMenu()
         {
-            game = game ?? new GameDriver();
+            GameDriver game = new GameDriver();
             game.ToMainMenu();
-            MainMenu menu = GameDriver.Field<MainMenu>(game.Game, "mainMenu");
-            Assert.True(game.RunUntil(() => !GameDriver.Field<bool>(menu, "animateMenuCards"), 600));
             return game;
         }
 
@@ -27,7 +25,7 @@ namespace LanvaVik.Tests
             {
                 Assert.Equal(11, game.State);
                 Assert.Equal(0, Gamer.SignedInGamers.Count);
-                MainMenu(game);
+                game.ToMainMenu();
                 Assert.Equal(Environment.UserName, Gamer.SignedInGamers[PlayerIndex.One].Gamertag);
 
                 // B goes back to Press-A with the water where the main menu left it

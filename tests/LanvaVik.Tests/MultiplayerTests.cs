@@ -28,8 +28,6 @@ namespace LanvaVik.Tests
         static MultiPlayerMenu Lobby(GameDriver game)
         {
             game.ToMainMenu();
-            MainMenu menu = GameDriver.Field<MainMenu>(game.Game, "mainMenu");
-            Assert.True(game.RunUntil(() => !GameDriver.Field<bool>(menu, "animateMenuCards"), 600));
             game.Press(PlayerIndex.One, Buttons.DPadDown);
             game.Press(PlayerIndex.One, Buttons.DPadDown);
             game.Press(PlayerIndex.One, Buttons.A);
