@@ -1,5 +1,6 @@
 extern alias game;
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using LanvaVik.Menus;
 using Microsoft.Xna.Framework;
@@ -59,9 +60,24 @@ namespace LanvaVik.Tests
                 Game.SuppressDraw();
             }
             Game.RunOneFrame();
+            // after a frame, the engine's active cues hold every cue that the frame started
+            List<Cue> active = Field<List<Cue>>(Field<AudioEngine>(Game, "audioEngine"), "ActiveCues");
+            foreach (Cue cue in active)
+            {
+                if (!lastActiveCues.Contains(cue))
+                {
+                    CuesPlayed[cue.Name] = CuesPlayed.GetValueOrDefault(cue.Name) + 1;
+                }
+            }
+            lastActiveCues = new HashSet<Cue>(active);
         }
 
         int frameCount;
+
+        // how many times each cue has been played, frame by frame
+        public Dictionary<string, int> CuesPlayed { get; } = new Dictionary<string, int>();
+
+        HashSet<Cue> lastActiveCues = new HashSet<Cue>();
 
         public void Frames(int count)
         {

@@ -1,5 +1,6 @@
 extern alias game;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -54,6 +55,9 @@ namespace LanvaVik.Tests
                 GameplayScreen screen = StartGame(game);
                 Player[] players = GameDriver.Field<Player[]>(screen, "players");
                 Assert.All(players, player => Assert.DoesNotContain(0, player.playerCards));
+                // the countdown calls each number once
+                Assert.All(new[] { "five", "four", "three", "two", "one", "bellring" },
+                    cue => Assert.Equal(1, game.CuesPlayed.GetValueOrDefault(cue)));
                 Assert.Single(players, player => player.humanPlayer);
 
                 Assert.True(PlayUntil(game, screen, () => players.Any(player => player.lanvaVikBars < 3), 20000));

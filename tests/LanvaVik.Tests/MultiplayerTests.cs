@@ -1,5 +1,6 @@
 extern alias game;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using LanvaVik.Menus;
 using Microsoft.Xna.Framework;
@@ -106,10 +107,13 @@ namespace LanvaVik.Tests
                     GamePad.Press((PlayerIndex)pad, null);
                 }
 
-                // the cards go back on the deck and a new round is dealt
+                // the cards go back on the deck and a new round is dealt, counted down once
                 Assert.True(game.RunUntil(() => GameDriver.Field<bool>(screen, "animateDealCards"), 5000));
+                game.CuesPlayed.Clear();
                 Assert.True(game.RunUntil(() => !GameDriver.Field<bool>(screen, "animateDealCards"), 5000));
                 Assert.All(players, player => Assert.DoesNotContain(0, player.playerCards));
+                Assert.All(new[] { "five", "four", "three", "two", "one", "bellring" },
+                    cue => Assert.Equal(1, game.CuesPlayed.GetValueOrDefault(cue)));
             }
         }
     }

@@ -538,26 +538,30 @@ namespace LanvaVik
             {
                 if (countDownScaleUp)
                 {
-                    switch (countTimerIndex)
+                    // each number is called once, as it starts to grow
+                    if (countDownScale <= 0.0f)
                     {
-                        case 0:
-                            soundBank.PlayCue("five");
-                            break;
-                        case 1:
-                            soundBank.PlayCue("four");
-                            break;
-                        case 2:
-                            soundBank.PlayCue("three");
-                            break;
-                        case 3:
-                            soundBank.PlayCue("two");
-                            break;
-                        case 4:
-                            soundBank.PlayCue("one");
-                            break;
-                        case 5:
-                            soundBank.PlayCue("bellring");
-                            break;
+                        switch (countTimerIndex)
+                        {
+                            case 0:
+                                soundBank.PlayCue("five");
+                                break;
+                            case 1:
+                                soundBank.PlayCue("four");
+                                break;
+                            case 2:
+                                soundBank.PlayCue("three");
+                                break;
+                            case 3:
+                                soundBank.PlayCue("two");
+                                break;
+                            case 4:
+                                soundBank.PlayCue("one");
+                                break;
+                            case 5:
+                                soundBank.PlayCue("bellring");
+                                break;
+                        }
                     }
 
                     if (countDownScale < 1.0f)

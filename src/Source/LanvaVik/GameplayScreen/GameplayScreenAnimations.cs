@@ -923,29 +923,33 @@ namespace LanvaVik
             {
                 if (countDownScaleUp)
                 {
-                    if (countTimerIndex == 0)
+                    // each number is called once, as it starts to grow
+                    if (countDownScale <= 0)
                     {
-                        soundBank.PlayCue("five");
-                    }
-                    else if (countTimerIndex == 1)
-                    {
-                        soundBank.PlayCue("four");
-                    }
-                    else if (countTimerIndex == 2)
-                    {
-                        soundBank.PlayCue("three");
-                    }
-                    else if (countTimerIndex == 3)
-                    {
-                        soundBank.PlayCue("two");
-                    }
-                    else if (countTimerIndex == 4)
-                    {
-                        soundBank.PlayCue("one");
-                    }
-                    else if (countTimerIndex == 5)
-                    {
-                        soundBank.PlayCue("bellring");
+                        if (countTimerIndex == 0)
+                        {
+                            soundBank.PlayCue("five");
+                        }
+                        else if (countTimerIndex == 1)
+                        {
+                            soundBank.PlayCue("four");
+                        }
+                        else if (countTimerIndex == 2)
+                        {
+                            soundBank.PlayCue("three");
+                        }
+                        else if (countTimerIndex == 3)
+                        {
+                            soundBank.PlayCue("two");
+                        }
+                        else if (countTimerIndex == 4)
+                        {
+                            soundBank.PlayCue("one");
+                        }
+                        else if (countTimerIndex == 5)
+                        {
+                            soundBank.PlayCue("bellring");
+                        }
                     }
 
                     if (countDownScale < 1)
