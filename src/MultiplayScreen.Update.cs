@@ -195,10 +195,10 @@ namespace LanvaVik
 
                         if (animateHandRot == true)
                         {
-                            int clockOrCounter = 0;
-                            int windowHandle = 0;
+                            int rotationSwitch = 0;
+                            int handFrameLimit = 0;
 
-                            float incVolume = 0;
+                            float rotationFactor = 0;
 
                             handRotIndex += 1;
 
@@ -208,67 +208,67 @@ namespace LanvaVik
                                 {
                                     if (prevTurn == 0)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else if (nextTurn == 2)
                                 {
                                     if (prevTurn == 1)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else if (nextTurn == 3)
                                 {
                                     if (prevTurn == 2)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else
                                 {
                                     if (prevTurn == 3)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
 
-                                if (clockOrCounter == 1)
+                                if (rotationSwitch == 1)
                                 {
                                     if (players[nextTurn].environment == 3 || players[nextTurn].environment == 9)
                                     {
-                                        windowHandle = 60;
+                                        handFrameLimit = 60;
 
-                                        incVolume = 1;
+                                        rotationFactor = 1;
                                     }
                                     else
                                     {
-                                        windowHandle = 60;
+                                        handFrameLimit = 60;
 
-                                        incVolume = 2;
+                                        rotationFactor = 2;
                                     }
                                 }
                                 else
                                 {
-                                    windowHandle = 60;
+                                    handFrameLimit = 60;
 
-                                    incVolume = 3;
+                                    rotationFactor = 3;
                                 }
                             }
                             else
@@ -277,73 +277,73 @@ namespace LanvaVik
                                 {
                                     if (prevTurn == 2)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else if (nextTurn == 2)
                                 {
                                     if (prevTurn == 3)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else if (nextTurn == 3)
                                 {
                                     if (prevTurn == 0)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
                                 else
                                 {
                                     if (prevTurn == 1)
                                     {
-                                        clockOrCounter = 1;
+                                        rotationSwitch = 1;
                                     }
                                     else
                                     {
-                                        clockOrCounter = 2;
+                                        rotationSwitch = 2;
                                     }
                                 }
 
-                                if (clockOrCounter == 1)
+                                if (rotationSwitch == 1)
                                 {
                                     if (players[nextTurn].environment == 0 || players[nextTurn].environment == 6)
                                     {
-                                        windowHandle = 60;
+                                        handFrameLimit = 60;
 
-                                        incVolume = 1;
+                                        rotationFactor = 1;
                                     }
                                     else
                                     {
-                                        windowHandle = 60;
+                                        handFrameLimit = 60;
 
-                                        incVolume = 2;
+                                        rotationFactor = 2;
                                     }
                                 }
                                 else
                                 {
-                                    windowHandle = 60;
+                                    handFrameLimit = 60;
 
-                                    incVolume = 3;
+                                    rotationFactor = 3;
                                 }
                             }
 
-                            if (handRotIndex <= windowHandle)
+                            if (handRotIndex <= handFrameLimit)
                             {
-                                UpdateHandsRotation(incVolume);
+                                UpdateHandsRotation(rotationFactor);
                             }
                             else
                             {
