@@ -53,9 +53,8 @@ namespace LanvaVik
                 }
                 else
                 {
-                int negTemp = Math.Abs(totalTemp);
-                int negTemp2 = negTemp + 110;
-                spriteBatch.Draw(temperatures[negTemp2], tempLoc, null, Color.White, 0f, tempOrigin, tempScale, SpriteEffects.None, depth);
+                int tempPos = Math.Abs(totalTemp) + 110;
+                spriteBatch.Draw(temperatures[tempPos], tempLoc, null, Color.White, 0f, tempOrigin, tempScale, SpriteEffects.None, depth);
                 }
             // Flag-like banners containing gamertags and bars
             depth = 0.94f;
@@ -127,13 +126,13 @@ namespace LanvaVik
             int playerCardAssign = 0;
             depth = 0f;
             // For the current player...
-            for (int posit1 = thisPlayer.environment; posit1 < thisPlayer.environment + 3; posit1++)
+            for (int position = thisPlayer.environment; position < thisPlayer.environment + 3; position++)
             {
                 // If the player's hand starts at position 0 or 9
                 if (thisPlayer.environment == 0 || thisPlayer.environment == 9)
                 {
                     // If this is the card they selected
-                    if (posit1 == thisPlayer.cardSelected || posit1 == thisPlayer.cardSelected + 9)
+                    if (position == thisPlayer.cardSelected || position == thisPlayer.cardSelected + 9)
                     {
                     // This card's position should be the highest so we can rotate without clipping
                     depth = 0.81f;
@@ -141,7 +140,7 @@ namespace LanvaVik
                         cardScale = 1f;
                         if (prevTurn != -1 && players[prevTurn] == thisPlayer)
                         {
-                            if (animateCardOff || !animateCardPlayed) {} else dontDrawSelected = true;
+                            if (!animateCardOff && animateCardPlayed) dontDrawSelected = true;
                         }
                         else
                         {
@@ -152,15 +151,15 @@ namespace LanvaVik
                         {
                         cardRotation = 0f;
                         // Draw the greenish "glow" behind the card
-                        spriteBatch.Draw(cardGlow, playerCardPos[posit1], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + 0.01f);
+                        spriteBatch.Draw(cardGlow, playerCardPos[position], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + 0.01f);
                         }
                     }
                     // Otherwise if this is not the selected card...
                     else
                     {
                     dontDrawSelected = false;
-                    cardTintLoc = new Vector2(playerCardPos[posit1].X, playerCardPos[posit1].Y);
-                        if (posit1 == 1 || posit1 == 10)
+                    cardTintLoc = new Vector2(playerCardPos[position].X, playerCardPos[position].Y);
+                        if (position == 1 || position == 10)
                         {
                         depth = 0.90f;        
                         cardScale = 0.9f;
@@ -181,13 +180,13 @@ namespace LanvaVik
                 // Otherwise if the player's hand starts at position 3 or 6
                 else if (thisPlayer.environment == 3 || thisPlayer.environment == 6)
                 {
-                    if (posit1 == thisPlayer.cardSelected + 3 || posit1 == thisPlayer.cardSelected + 6)
+                    if (position == thisPlayer.cardSelected + 3 || position == thisPlayer.cardSelected + 6)
                     {
                         depth = 0.81f;
                         cardScale = 1f;
                         if (prevTurn != -1 && players[prevTurn] == thisPlayer)
                         {
-                            if (animateCardOff || !animateCardPlayed) {} else dontDrawSelected = true;
+                            if (!animateCardOff && animateCardPlayed) dontDrawSelected = true;
                         }
                         else
                         {
@@ -196,14 +195,14 @@ namespace LanvaVik
                         if (!thisPlayer.eliminated && !dontDrawSelected && !animateDealCards && !animateReshuffle)
                         {
                         cardRotation = 0f;
-                        spriteBatch.Draw(cardGlow, playerCardPos[posit1], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + 0.01f);
+                        spriteBatch.Draw(cardGlow, playerCardPos[position], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + 0.01f);
                         }
                     }
                     else
                     {
                     dontDrawSelected = false;
-                    cardTintLoc = new Vector2(playerCardPos[posit1].X, playerCardPos[posit1].Y);
-                        if (posit1 == 4 || posit1 == 7)
+                    cardTintLoc = new Vector2(playerCardPos[position].X, playerCardPos[position].Y);
+                        if (position == 4 || position == 7)
                         {
                             depth = 0.90f;
                             cardScale = 0.9f;
@@ -236,79 +235,79 @@ namespace LanvaVik
                             {
                                 if (thisPlayer.oneCardSelect)
                                 {
-                                    spriteBatch.Draw(oneElevenAlts[0], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                                    spriteBatch.Draw(oneElevenAlts[0], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                                 }
                                 else
                                 {
-                                    spriteBatch.Draw(oneElevenAlts[1], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                                    spriteBatch.Draw(oneElevenAlts[1], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                                 }
                             }
                             else // Otherwise draw the standard card
                             {
-                                spriteBatch.Draw(playingCards[0], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                                spriteBatch.Draw(playingCards[0], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                             }
                         }
                         else // Otherwise if the position has not been selected 
                         {
-                            spriteBatch.Draw(playingCards[0], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                            spriteBatch.Draw(playingCards[0], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                         }
                         // If a card was played and the 1/11 choice is pending
                         if (cardPlayed && thisPlayer.oneElevenChoice)
                         {
                             if (thisPlayer.oneCardSelect)
                             {
-                                spriteBatch.Draw(oneElevenAlts[2], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                                spriteBatch.Draw(oneElevenAlts[2], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                             }
                             else
                             {
-                                spriteBatch.Draw(oneElevenAlts[3], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                                spriteBatch.Draw(oneElevenAlts[3], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                             }
                         }
                     }
                     // Otherwise if the player has a card 2 through K in any space
                     else if (thisPlayer.playerCards[playerCardAssign] == 2)
                     {
-                        spriteBatch.Draw(playingCards[1], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[1], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 3)
                     {
-                        spriteBatch.Draw(playingCards[2], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[2], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 4)
                     {
-                        spriteBatch.Draw(playingCards[3], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[3], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 5)
                     {
-                        spriteBatch.Draw(playingCards[4], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[4], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 6)
                     {
-                        spriteBatch.Draw(playingCards[5], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[5], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 7)
                     {
-                        spriteBatch.Draw(playingCards[6], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[6], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 8)
                     {
-                        spriteBatch.Draw(playingCards[7], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[7], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 9)
                     {
-                        spriteBatch.Draw(playingCards[8], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[8], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 11)
                     {
-                        spriteBatch.Draw(playingCards[9], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[9], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 10)
                     {
-                        spriteBatch.Draw(playingCards[10], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[10], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     else if (thisPlayer.playerCards[playerCardAssign] == 12)
                     {
-                        spriteBatch.Draw(playingCards[11], playerCardPos[posit1] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                        spriteBatch.Draw(playingCards[11], playerCardPos[position] + selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                     }
                     playerCardAssign = playerCardAssign + 1;
                 }
@@ -321,13 +320,13 @@ namespace LanvaVik
                     if (!animateDealCards && !animateReshuffle)
                     {
                     cardRotation = MathHelper.ToRadians(-10f);
-                    spriteBatch.Draw(cardGlow, playerCardPos[posit1], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + .01f);
+                    spriteBatch.Draw(cardGlow, playerCardPos[position], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth + .01f);
                     }
                     // Animated back of playing card 
                     if (animateDealCards || animateReshuffle)
                     {
                     // If it's above the deck
-                        if (playerCardPos[posit1] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
+                        if (playerCardPos[position] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
                         {
                         cardRotation = MathHelper.ToRadians(-12f);
                         }
@@ -337,7 +336,7 @@ namespace LanvaVik
                         }
                     cardScale = 1f;
                     }
-                spriteBatch.Draw(playingCards[12], playerCardPos[posit1], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                spriteBatch.Draw(playingCards[12], playerCardPos[position], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                 cardRotation = 0f;
                 playerCardAssign = playerCardAssign + 1;
                 }
@@ -346,13 +345,13 @@ namespace LanvaVik
             for (int op = 1; op < players.Count(); op++)
             {
                 // For all 3 spaces
-                for (int add = players[op].environment; add < players[op].environment + 3; add++)
+                for (int position = players[op].environment; position < players[op].environment + 3; position++)
                 {
                     // If the opponent's hand starts at position 0 or 9
                     if (players[op].environment == 0 || players[op].environment == 9)
                     {
                         // If this is the card they selected
-                        if (add == players[op].cardSelected || add == players[op].cardSelected + 9)
+                        if (position == players[op].cardSelected || position == players[op].cardSelected + 9)
                         {
                         // This card's position should be the highest so we can rotate without clipping
                         depth = 0.81f;
@@ -370,7 +369,7 @@ namespace LanvaVik
                         else
                         {
                         cardRotation = 0f;
-                            if (add == 1 || add == 10)
+                            if (position == 1 || position == 10)
                             {
                             depth = 0.90f;
                             cardScale = 0.9f;
@@ -385,7 +384,7 @@ namespace LanvaVik
                     // Otherwise if the opponent's hand starts at position 3 or 6
                     else if (players[op].environment == 3 || players[op].environment == 6)
                     {
-                        if (add == players[op].cardSelected + 3 || add == players[op].cardSelected + 6)
+                        if (position == players[op].cardSelected + 3 || position == players[op].cardSelected + 6)
                         {
                         // This card's position should be the highest so we can rotate without clipping
                         depth = 0.81f;
@@ -403,7 +402,7 @@ namespace LanvaVik
                         else
                         {
                         cardRotation = 0f;
-                            if (add == 4 || add == 7)
+                            if (position == 4 || position == 7)
                             {
                             depth = 0.90f;
                             cardScale = 0.9f;
@@ -422,7 +421,7 @@ namespace LanvaVik
                     if (animateDealCards || animateReshuffle)
                     {
                         // If it's above the deck
-                        if (playerCardPos[add] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
+                        if (playerCardPos[position] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
                         {
                         cardRotation = MathHelper.ToRadians(-12f);
                         }
@@ -430,7 +429,7 @@ namespace LanvaVik
                         {
                         cardRotation = 0f;
                         }
-                        switch (add)
+                        switch (position)
                         {
                             // The card will remain over sticks
                             case 0:
@@ -457,7 +456,7 @@ namespace LanvaVik
                     {
                     cardScale = 1f;
                     }
-                spriteBatch.Draw(playingCards[12], playerCardPos[add], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
+                spriteBatch.Draw(playingCards[12], playerCardPos[position], null, Color.White, cardRotation, cardOrigin, cardScale, SpriteEffects.None, depth);
                 }
                 }
             }
@@ -536,32 +535,32 @@ namespace LanvaVik
                 for (int pl = 0; pl < players.Count(); pl++)
                 {
                     // All the anchored sticks
-                    int allStickz = players[pl].lanvaVikBars;
+                    int barsToDraw = players[pl].lanvaVikBars;
                     if (players[pl].youLose)
                     {
-                        allStickz = allStickz + 1; // Draw the extra stick when the player has lost
+                        barsToDraw = barsToDraw + 1; // Draw the extra stick when the player has lost
                     }
-                    for (int d = 0; d < allStickz; d++)
+                    for (int d = 0; d < barsToDraw; d++)
                     {
-                        int offSetYRunner;
+                        int stickIndex;
                         // Select the correct environment offset
                         if (players[pl].environment == 0)
                         {
-                            offSetYRunner = d;
+                            stickIndex = d;
                         }
                         else if (players[pl].environment == 3)
                         {
-                            offSetYRunner = d + 3;
+                            stickIndex = d + 3;
                         }
                         else if (players[pl].environment == 6)
                         {
-                            offSetYRunner = d + 6;
+                            stickIndex = d + 6;
                         }
                         else
                         {
-                            offSetYRunner = d + 9;
+                            stickIndex = d + 9;
                         }
-                    spriteBatch.Draw(pitSticks[pl], pitStickLoc[offSetYRunner], null, Color.White, 0f, pitStickOrigin, pitStickScale, SpriteEffects.None, 0.9f);
+                    spriteBatch.Draw(pitSticks[pl], pitStickLoc[stickIndex], null, Color.White, 0f, pitStickOrigin, pitStickScale, SpriteEffects.None, 0.9f);
                     }
                 }
                     // Sliding large stick
@@ -578,8 +577,7 @@ namespace LanvaVik
                         {
                             if (players[z].gameWinner)
                             {
-                                string tempName = players[z].gamerTag;
-                            spriteBatch.DrawString(gamertagFont, tempName, new Vector2(winBannerPos.X - 5f, winBannerPos.Y - 75f), new Color(234, 229, 187), 0f, gamertagFontOrg[z], 1f, SpriteEffects.None, 0.01f);
+                            spriteBatch.DrawString(gamertagFont, players[z].gamerTag, new Vector2(winBannerPos.X - 5f, winBannerPos.Y - 75f), new Color(234, 229, 187), 0f, gamertagFontOrg[z], 1f, SpriteEffects.None, 0.01f);
                             spriteBatch.Draw(winBanners[numBars], winBannerPos, null, Color.White, 0f, winBannerOrigin, winBannerScale, SpriteEffects.None, depth);
                             }
                         }
@@ -594,24 +592,24 @@ namespace LanvaVik
                     {
                         if (players[y].eliminated)
                         {
-                            int howYesOind;
+                            int cupIndex;
                             if (players[y].environment == 0)
                             {
-                            howYesOind = 0;
+                            cupIndex = 0;
                             }
                             else if (players[y].environment == 3)
                             {
-                            howYesOind = 1;
+                            cupIndex = 1;
                             }
                             else if (players[y].environment == 6)
                             {
-                            howYesOind = 2;
+                            cupIndex = 2;
                             }
                             else 
                             {
-                            howYesOind = 3;
+                            cupIndex = 3;
                             }
-                        spriteBatch.Draw(coffeeCups[howYesOind], coffeeCupPos[howYesOind], null, Color.White, 0f, coffeCupOrigin, 1f, SpriteEffects.None, 0.01f);
+                        spriteBatch.Draw(coffeeCups[cupIndex], coffeeCupPos[cupIndex], null, Color.White, 0f, coffeCupOrigin, 1f, SpriteEffects.None, 0.01f);
                         }
                     }
                 	// Pausing has to be on top of EVERYTHING!

@@ -158,15 +158,14 @@ namespace LanvaVik
                 {
                     int cards = 0;
                     float positionalLayer = 0f;
-                    int numBruhs = players[i].lanvaVikBars;
-                    int environment = players[i].environment;
+                    int position = players[i].environment;
 
-                    while (environment < (players[i].environment + 3))
+                    while (position < (players[i].environment + 3))
                     {
                         if (players[i].environment == 0 || players[i].environment == 9)
                         {
-                            if (environment == players[i].cardSelected ||
-                                environment == (players[i].cardSelected + 9))
+                            if (position == players[i].cardSelected ||
+                                position == (players[i].cardSelected + 9))
                             {
                                 positionalLayer = 0.81f;
                                 cardScale = 1f;
@@ -185,7 +184,7 @@ namespace LanvaVik
                                     animateReshuffle)
                                 {
                                     cardRotation = 0f;
-                                    spriteBatch.Draw(cardGlow, playerCardPos[environment], null,
+                                    spriteBatch.Draw(cardGlow, playerCardPos[position], null,
                                         Color.White, cardRotation, cardOrigin, cardScale,
                                         SpriteEffects.None, positionalLayer + 0.01f);
                                 }
@@ -194,9 +193,9 @@ namespace LanvaVik
                             {
                                 dontDrawSelected = false;
                                 
-                                cardTintLoc = playerCardPos[environment];
+                                cardTintLoc = playerCardPos[position];
 
-                                if (environment == 1 || environment == 10)
+                                if (position == 1 || position == 10)
                                 {
                                     positionalLayer = 0.9f;
                                     cardScale = 0.9f;
@@ -219,8 +218,8 @@ namespace LanvaVik
                         }
                         else if (players[i].environment == 3 || players[i].environment == 6)
                         {
-                            if (environment == (players[i].cardSelected + 3) ||
-                                environment == (players[i].cardSelected + 6))
+                            if (position == (players[i].cardSelected + 3) ||
+                                position == (players[i].cardSelected + 6))
                             {
                                 positionalLayer = 0.81f;
                                 cardScale = 1f;
@@ -239,7 +238,7 @@ namespace LanvaVik
                                     animateReshuffle)
                                 {
                                     cardRotation = 0f;
-                                    spriteBatch.Draw(cardGlow, playerCardPos[environment], null,
+                                    spriteBatch.Draw(cardGlow, playerCardPos[position], null,
                                         Color.White, cardRotation, cardOrigin, cardScale,
                                         SpriteEffects.None, positionalLayer + 0.01f);
                                 }
@@ -248,9 +247,9 @@ namespace LanvaVik
                             {
                                 dontDrawSelected = false;
 
-                                cardTintLoc = playerCardPos[environment];
+                                cardTintLoc = playerCardPos[position];
 
-                                if (environment == 4 || environment == 7)
+                                if (position == 4 || position == 7)
                                 {
                                     positionalLayer = 0.9f;
                                     cardScale = 0.9f;
@@ -287,27 +286,27 @@ namespace LanvaVik
                                             {
                                                 if (players[i].oneCardSelect)
                                                 {
-                                                    spriteBatch.Draw(oneElevenAlts[0], playerCardPos[environment] +
+                                                    spriteBatch.Draw(oneElevenAlts[0], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                                 }
                                                 else
                                                 {
-                                                    spriteBatch.Draw(oneElevenAlts[1], playerCardPos[environment] +
+                                                    spriteBatch.Draw(oneElevenAlts[1], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                                 }
                                             }
                                             else
                                             {
-                                                spriteBatch.Draw(playingCards[0], playerCardPos[environment] +
+                                                spriteBatch.Draw(playingCards[0], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                             }
                                         }
                                         else
                                         {
-                                            spriteBatch.Draw(playingCards[0], playerCardPos[environment] +
+                                            spriteBatch.Draw(playingCards[0], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         }
@@ -316,13 +315,13 @@ namespace LanvaVik
                                         {
                                             if (players[i].oneCardSelect)
                                                 {
-                                                    spriteBatch.Draw(oneElevenAlts[2], playerCardPos[environment] +
+                                                    spriteBatch.Draw(oneElevenAlts[2], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                                 }
                                                 else
                                                 {
-                                                    spriteBatch.Draw(oneElevenAlts[3], playerCardPos[environment] +
+                                                    spriteBatch.Draw(oneElevenAlts[3], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                                 }
@@ -331,77 +330,77 @@ namespace LanvaVik
                                     }
                                 case 2:
                                     {
-                                        spriteBatch.Draw(playingCards[1], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[1], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 3:
                                     {
-                                        spriteBatch.Draw(playingCards[2], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[2], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 4:
                                     {
-                                        spriteBatch.Draw(playingCards[3], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[3], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 5:
                                     {
-                                        spriteBatch.Draw(playingCards[4], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[4], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 6:
                                     {
-                                        spriteBatch.Draw(playingCards[5], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[5], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 7:
                                     {
-                                        spriteBatch.Draw(playingCards[6], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[6], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 8:
                                     {
-                                        spriteBatch.Draw(playingCards[7], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[7], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 9:
                                     {
-                                        spriteBatch.Draw(playingCards[8], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[8], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 11:
                                     {
-                                        spriteBatch.Draw(playingCards[9], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[9], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 10:
                                     {
-                                        spriteBatch.Draw(playingCards[10], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[10], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
                                     }
                                 case 12:
                                     {
-                                        spriteBatch.Draw(playingCards[11], playerCardPos[environment] +
+                                        spriteBatch.Draw(playingCards[11], playerCardPos[position] +
                                                         selectCardOffset, null, Color.White, cardRotation, cardOrigin, cardScale,
                                                         SpriteEffects.None, positionalLayer);
                                         break;
@@ -420,14 +419,14 @@ namespace LanvaVik
                                 {
                                     cardRotation = MathHelper.ToRadians(-10f);
                                     
-                                    spriteBatch.Draw(cardGlow, playerCardPos[environment], null,
+                                    spriteBatch.Draw(cardGlow, playerCardPos[position], null,
                                         Color.White, cardRotation, cardOrigin, cardScale,
                                         SpriteEffects.None, positionalLayer + 0.01f);
                                 }
 
                                 if (animateDealCards || animateReshuffle)
                                 {
-                                    if (playerCardPos[environment] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
+                                    if (playerCardPos[position] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
                                     {
                                         cardRotation = MathHelper.ToRadians(-12f);
                                     }
@@ -439,7 +438,7 @@ namespace LanvaVik
                                     cardScale = 1f;
                                 }
 
-                                spriteBatch.Draw(playingCards[12], playerCardPos[environment], null,
+                                spriteBatch.Draw(playingCards[12], playerCardPos[position], null,
                                     Color.White, cardRotation, cardOrigin, cardScale,
                                     SpriteEffects.None, positionalLayer);
                             }
@@ -449,7 +448,7 @@ namespace LanvaVik
                             cards++;
                         }
 
-                        environment++;
+                        position++;
                     }
                 } 
 
@@ -457,15 +456,15 @@ namespace LanvaVik
                     if (showCards[i] && !isControlScreen && !isPaused[0] && !isPaused[1] 
                         && !isPaused[2] && !isPaused[3])
                     {
-                        int environment = players[i].environment;
+                        int position = players[i].environment;
 
-                        while (environment < (players[i].environment + 3))
+                        while (position < (players[i].environment + 3))
                         {
                             float positionalLayer = 0f;
                             if (players[i].environment == 0 || players[i].environment == 9)
                             {
-                                if (environment == players[i].cardSelected ||
-                                    environment == (players[i].cardSelected + 9))
+                                if (position == players[i].cardSelected ||
+                                    position == (players[i].cardSelected + 9))
                                 {
                                     positionalLayer = 0.81f;
                                     cardScale = 1f;
@@ -484,7 +483,7 @@ namespace LanvaVik
                                         !animateDealCards || animateReshuffle)
                                     {
                                         cardRotation = 0f;
-                                        spriteBatch.Draw(cardGlow, playerCardPos[environment], null,
+                                        spriteBatch.Draw(cardGlow, playerCardPos[position], null,
                                             Color.White, cardRotation, cardOrigin, cardScale,
                                             SpriteEffects.None, positionalLayer + 0.01f);
                                     }
@@ -493,7 +492,7 @@ namespace LanvaVik
                                 {
                                     cardRotation = 0f;
 
-                                    if (environment == 1 || environment == 10)
+                                    if (position == 1 || position == 10)
                                     {
                                         positionalLayer = 0.9f;
                                         cardScale = 0.9f;
@@ -507,8 +506,8 @@ namespace LanvaVik
                             }
                             else if (players[i].environment == 3 || players[i].environment == 6)
                             {
-                                if (environment == (players[i].cardSelected + 3) ||
-                                    environment == (players[i].cardSelected + 6))
+                                if (position == (players[i].cardSelected + 3) ||
+                                    position == (players[i].cardSelected + 6))
                                 {
                                     positionalLayer = 0.81f;
                                     cardScale = 1f;
@@ -527,7 +526,7 @@ namespace LanvaVik
                                         !animateDealCards || animateReshuffle)
                                     {
                                         cardRotation = 0f;
-                                        spriteBatch.Draw(cardGlow, playerCardPos[environment], null,
+                                        spriteBatch.Draw(cardGlow, playerCardPos[position], null,
                                             Color.White, cardRotation, cardOrigin, cardScale,
                                             SpriteEffects.None, positionalLayer + 0.01f);
                                     }
@@ -536,7 +535,7 @@ namespace LanvaVik
                                 {
                                     cardRotation = 0f;
 
-                                    if (environment == 4 || environment == 7)
+                                    if (position == 4 || position == 7)
                                     {
                                         positionalLayer = 0.9f;
                                         cardScale = 0.9f;
@@ -555,7 +554,7 @@ namespace LanvaVik
 
                             if (animateDealCards || animateReshuffle)
                             {
-                                if (playerCardPos[environment] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
+                                if (playerCardPos[position] == new Vector2(deckPos.X - 10f, deckPos.Y - 10f))
                                 {
                                     cardRotation = MathHelper.ToRadians(-12f);
                                 }
@@ -564,13 +563,13 @@ namespace LanvaVik
                                     cardRotation = 0f;
                                 }
 
-                                if (environment == 0 || environment == 3 || environment == 6
-                                    || environment == 9)
+                                if (position == 0 || position == 3 || position == 6
+                                    || position == 9)
                                 {
                                     positionalLayer = 0.78f;
                                 }
-                                else if (environment == 1 || environment == 4 || environment == 7
-                                    || environment == 10)
+                                else if (position == 1 || position == 4 || position == 7
+                                    || position == 10)
                                 {
                                     positionalLayer = 0.77f;
                                 }
@@ -587,12 +586,12 @@ namespace LanvaVik
                                 cardScale = 1f;
                             }
 
-                            spriteBatch.Draw(playingCards[12], playerCardPos[environment], null,
+                            spriteBatch.Draw(playingCards[12], playerCardPos[position], null,
                                 Color.White, cardRotation, cardOrigin, cardScale,
                                 SpriteEffects.None, positionalLayer);
                         }                            
 
-                            environment++;
+                            position++;
                         }
                     }
                 
@@ -702,26 +701,26 @@ namespace LanvaVik
                 
                 for (int i = 0; i < 4; i++)
                 {
-                    int lanvaVik = players[i].lanvaVikBars;
+                    int barsToDraw = players[i].lanvaVikBars;
                     if (players[i].youLose)
                     {
-                        lanvaVik += 1;
+                        barsToDraw += 1;
                     }
 
-                    for (int j = 0; j < lanvaVik; j++)
+                    for (int j = 0; j < barsToDraw; j++)
                     {
-                        int locationType;
+                        int stickIndex;
 
                         if (players[i].environment == 0)
-                            locationType = j;
+                            stickIndex = j;
                         else if (players[i].environment == 3)
-                            locationType = j + 3;
+                            stickIndex = j + 3;
                         else if (players[i].environment == 6)
-                            locationType = j + 6;
+                            stickIndex = j + 6;
                         else
-                            locationType = j + 9;
+                            stickIndex = j + 9;
 
-                        spriteBatch.Draw(pitSticks[i], pitStickLoc[locationType], null, Color.White,
+                        spriteBatch.Draw(pitSticks[i], pitStickLoc[stickIndex], null, Color.White,
                             0f, pitStickOrigin, pitStickScale, SpriteEffects.None, 0.90f);
                     }
                 }
@@ -743,9 +742,7 @@ namespace LanvaVik
                     {
                         if (players[i].gameWinner)
                         {
-                            string gamerTag = players[i].gamerTag;
-
-                            spriteBatch.DrawString(gamertagFont, gamerTag, new Vector2(winBannerPos.X - 5f,
+                            spriteBatch.DrawString(gamertagFont, players[i].gamerTag, new Vector2(winBannerPos.X - 5f,
                                 winBannerPos.Y - 75f), new Color(234, 229, 187), 0f, gamertagFontOrg[i],
                                 1f, SpriteEffects.None, 0.01f);
 
@@ -770,18 +767,18 @@ namespace LanvaVik
                 {
                     if (players[i].eliminated)
                     {
-                        int locType;
+                        int cupIndex;
 
                         if (players[i].environment == 0)
-                            locType = 0;
+                            cupIndex = 0;
                         else if (players[i].environment == 3)
-                            locType = 1;
+                            cupIndex = 1;
                         else if (players[i].environment == 6)
-                            locType = 2;
+                            cupIndex = 2;
                         else
-                            locType = 3;
+                            cupIndex = 3;
 
-                        spriteBatch.Draw(coffeeCups[locType], coffeeCupPos[locType], null, Color.White, 
+                        spriteBatch.Draw(coffeeCups[cupIndex], coffeeCupPos[cupIndex], null, Color.White, 
                             0f, coffeCupOrigin, 1f, SpriteEffects.None, 0.01f);
                     }
                 }
