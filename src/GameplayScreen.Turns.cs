@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
 namespace LanvaVik {
@@ -228,9 +229,7 @@ namespace LanvaVik {
     if (!animateHandRot && !animateCardPlayed) {
       turnTimer++;
     }
-    if (compTurnDone) // its for the ai only
-    {
-    } else {
+    if (!compTurnDone) { // its for the ai only
       compPlayTimer = 360;
     }
     if (turnTimer >= compPlayTimer) {
@@ -239,7 +238,7 @@ namespace LanvaVik {
         if (players[i].myTurn) {
           if (players[i].eliminated) {
             waitTime++;
-            if (waitTime > (360)) {
+            if (waitTime > 360) {
               cardPlayed = true;
               tempTopCard = topCardPlayed;
               waitTime = 0;
@@ -313,12 +312,12 @@ namespace LanvaVik {
           }
           if (!players[i].eliminated) {
             if (tempTopCardTex[0] == 9) {
-              topCardStartPos = new Microsoft.Xna.Framework.Vector2(backgroundLoc.X, (backgroundLoc.Y - 80));
+              topCardStartPos = new Vector2(backgroundLoc.X, backgroundLoc.Y - 80);
             } else {
-              topCardStartPos = new Microsoft.Xna.Framework.Vector2(backgroundLoc.X, (backgroundLoc.Y + 110));
+              topCardStartPos = new Vector2(backgroundLoc.X, backgroundLoc.Y + 110);
             }
             if (tempTopCardTex[1] == 9 && tempTopCardTex[0] == 9) {
-              topCardStartPos = new Microsoft.Xna.Framework.Vector2(backgroundLoc.X, (backgroundLoc.Y - 80));
+              topCardStartPos = new Vector2(backgroundLoc.X, backgroundLoc.Y - 80);
             }
 
             animateCardDown = false;
@@ -370,13 +369,13 @@ namespace LanvaVik {
       if (players[i].isHost) {
         int card = players[i].GetDeck().GetNextCard();
         if (card == -1) {
-          int numReshuffles = 0;
+          int remainingPlayers = 0;
           for (int j = 0; j < players.Count(); j++) {
             if (!players[j].eliminated) {
-              numReshuffles++;
+              remainingPlayers++;
             }
           }
-          players[i].Reshuffle(numReshuffles);
+          players[i].Reshuffle(remainingPlayers);
           card = players[i].GetDeck().GetNextCard();
         }
         players[whichPlayer].AddCardToHand(card);
@@ -433,7 +432,7 @@ namespace LanvaVik {
             }
           }
         }
-        int temporaryHoldingValue = totalTemp;
+        int tempTotalTemp = totalTemp;
         if (oldTotalTemp < 0) {
           if (totalTemp > 0) {
             tempDiff = totalTemp;
@@ -445,22 +444,22 @@ namespace LanvaVik {
         }
         pixelDistance = tempDiff * -24;
         if (totalTemp >= 99) {
-          portalMoveTwoEndPos = new Microsoft.Xna.Framework.Vector2(378, 360);
+          portalMoveTwoEndPos = new Vector2(378, 360);
 
-          portalMoveEndPos = new Microsoft.Xna.Framework.Vector2(-1175, 360);
+          portalMoveEndPos = new Vector2(-1175, 360);
 
         } else if (totalTemp <= 0) {
 
-          portalMoveTwoEndPos = new Microsoft.Xna.Framework.Vector2(2755, 360);
-          portalMoveEndPos = new Microsoft.Xna.Framework.Vector2(1200, 360);
+          portalMoveTwoEndPos = new Vector2(2755, 360);
+          portalMoveEndPos = new Vector2(1200, 360);
 
         } else {
-          portalMoveEndPos = new Microsoft.Xna.Framework.Vector2((portalBackOneLoc.X + pixelDistance), (portalBackOneLoc.Y));
-          portalMoveTwoEndPos = new Microsoft.Xna.Framework.Vector2((portalBackTwoLoc.X + pixelDistance), (portalBackTwoLoc.Y));
+          portalMoveEndPos = new Vector2(portalBackOneLoc.X + pixelDistance, portalBackOneLoc.Y);
+          portalMoveTwoEndPos = new Vector2(portalBackTwoLoc.X + pixelDistance, portalBackTwoLoc.Y);
 
         }
         totalTemp = oldTotalTemp;
-        oldTotalTemp = temporaryHoldingValue;
+        oldTotalTemp = tempTotalTemp;
         portalBackSpeed = 0.0015f;
         if (totalTemp == oldTotalTemp) {
           sameTemp = true;
@@ -568,17 +567,17 @@ namespace LanvaVik {
 
   private void UpdateArrowRotation() {
     if (clockwisePlay) {
-      arrowRot += Microsoft.Xna.Framework.MathHelper.ToRadians(.2f);
+      arrowRot += MathHelper.ToRadians(.2f);
     } else {
-      arrowRot -= Microsoft.Xna.Framework.MathHelper.ToRadians(.2f);
+      arrowRot -= MathHelper.ToRadians(.2f);
     }
   }
 
   private void UpdateHandsRotation(float speed) {
     if (clockwisePlay) {
-      handsRot += Microsoft.Xna.Framework.MathHelper.ToRadians(speed);
+      handsRot += MathHelper.ToRadians(speed);
     } else {
-      handsRot += Microsoft.Xna.Framework.MathHelper.ToRadians(-speed);
+      handsRot += MathHelper.ToRadians(-speed);
     }
   }
 
@@ -598,14 +597,14 @@ namespace LanvaVik {
       thisPlayer.playerCards[thisPlayer.cardSelected] = prevDealOffCard;
     }
     if (players[whoPlayedLast].environment == 0 || players[whoPlayedLast].environment == 9) { // fork in the road for up and down card animation
-      if (playerCardPos[tempCardSelected].Y < (1280 + 20)) {
+      if (playerCardPos[tempCardSelected].Y < 1300) {
         playerCardPos[tempCardSelected].Y += 20;
       } else {
         if (players[prevTurn].youLose) {
           if (players[prevTurn].environment == 0 || players[prevTurn].environment == 3) {
-            endPos = new Microsoft.Xna.Framework.Vector2(deckPos.X - 1600, deckPos.Y + 1000);
+            endPos = new Vector2(deckPos.X - 1600, deckPos.Y + 1000);
           } else {
-            endPos = new Microsoft.Xna.Framework.Vector2(deckPos.X + 1400, deckPos.Y + 1000);
+            endPos = new Vector2(deckPos.X + 1400, deckPos.Y + 1000);
           }
         } else {
           endPos = tempCardSelectPos;
@@ -619,14 +618,14 @@ namespace LanvaVik {
         }
       }
     } else {
-      if (playerCardPos[tempCardSelected].Y > (0 - 500)) {
+      if (playerCardPos[tempCardSelected].Y > -500) {
         playerCardPos[tempCardSelected].Y -= 20;
       } else {
         if (players[prevTurn].youLose) {
           if (players[prevTurn].environment == 0 || players[prevTurn].environment == 3) {
-            endPos = new Microsoft.Xna.Framework.Vector2(deckPos.X - 1600, deckPos.Y + 1000);
+            endPos = new Vector2(deckPos.X - 1600, deckPos.Y + 1000);
           } else {
-            endPos = new Microsoft.Xna.Framework.Vector2(deckPos.X + 1400, deckPos.Y + 1000);
+            endPos = new Vector2(deckPos.X + 1400, deckPos.Y + 1000);
           }
         } else {
           endPos = tempCardSelectPos;

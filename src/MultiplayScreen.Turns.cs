@@ -246,17 +246,17 @@ namespace LanvaVik
                     //and put them back into the deck
                     if (cardPickedUp == -1)
                     {
-                        int counter = 0;
+                        int remainingPlayers = 0;
 
                         for (int j = 0; j < players.Count(); j++)
                         {
                             if (players[j].eliminated == false)
                             {
-                                counter++;
+                                remainingPlayers++;
                             }
                         }
 
-                        players[i].Reshuffle(counter);
+                        players[i].Reshuffle(remainingPlayers);
 
                         //after we've got the new deck/shuffled
                         //we can now pickup the next card
@@ -475,17 +475,17 @@ namespace LanvaVik
                     //set up for the next player
                     do
                     {
-                        int winner = 0;
+                        int remainingCounter = 0;
                         for (int j = 0; j < players.Count(); j++)
                         {
                             if (players[j].eliminated == false)
                             {
-                                winner++;
+                                remainingCounter++;
                             }
                         }
 
                         //erroneous elimination fix!!!
-                        if ((winner == 2) && (players[i].eliminated == false))
+                        if ((remainingCounter == 2) && (players[i].eliminated == false))
                         {
                             if (players[i].justEliminated == true)
                             {
@@ -509,7 +509,7 @@ namespace LanvaVik
                         }
 
                         //player just won change direction back to clockwise
-                        if ((winner > 2) && (players[i].youLose == true))
+                        if ((remainingCounter > 2) && (players[i].youLose == true))
                         {
                             clockwisePlay = true;
                         }
