@@ -12,14 +12,14 @@ namespace LanvaVik
         private void AnimateCoffeeCups()
         {
             // count the players that aren't eliminated
-            int test = 0;
+            int playerCount = 0;
             for (int c = 0; c < players.Count(); c++)
             {
                 if (players[c].eliminated == false)
-                { test += 1; }
+                { playerCount += 1; }
             }
             // if there are at least 2 players left that aren't eliminated, animate the coffee cups
-            if (test >= 2)
+            if (playerCount >= 2)
             {
                 for (int p = 0; p < animateCoffee.Count(); p++)
                 {
@@ -178,9 +178,7 @@ namespace LanvaVik
 				else
 				{
 					counter++;
-					int posNumber = i - (i + counter);
-					if (posNumber < 0) { posNumber *= -1; }
-					fileName = posNumber.ToString();
+					fileName = counter.ToString();
 
 					// load the temperatures 111-150 (which are the negative numbers)
 					if (i < 151)
@@ -391,12 +389,12 @@ namespace LanvaVik
 
 			players = new Player[this.numPlayers];
 			players[0] = thisPlayer;
-			int counter = thisPlayer.environment + 3;
+			int setEnv = thisPlayer.environment + 3;
 			for (int i = 1; i < 4; i++)
 			{
-				if (counter > 9) { counter = 0; }
-				players[i] = new Player(false, false, i, numCards, counter, null, false);
-				counter += 3;
+				if (setEnv > 9) { setEnv = 0; }
+				players[i] = new Player(false, false, i, numCards, setEnv, null, false);
+				setEnv += 3;
 			}
 
 			if (isHost)

@@ -386,14 +386,14 @@ namespace LanvaVik {
 
 
             countTimerPlayPos = playPos; //Sets the play positon of the count down timer to the local player.
-            int nextNext = thisPlayer.environment + 3;
+            int setEnv = thisPlayer.environment + 3;
             //Set the environments of the 'Opponents'
             for (int i = 1; i < 4; i++) {
-                if (nextNext > 9) {
-                    nextNext = 0;
+                if (setEnv > 9) {
+                    setEnv = 0;
                 }
-                players[i] = new Player(false, false, i, newNumCards, nextNext, null, false);
-                nextNext += 3;
+                players[i] = new Player(false, false, i, newNumCards, setEnv, null, false);
+                setEnv += 3;
             }
 
             //Check if the current connection is the host

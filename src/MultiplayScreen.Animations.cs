@@ -11,12 +11,12 @@ namespace LanvaVik
         # region Animations
         #region Animate Gameplay
         /// <summary>
-        /// This method handles the animation of the viker cards being
+        /// This method handles the animation of the cards being
         /// dealt to each of the players.
         /// </summary>
         /// <param name="endPos">The end position for the card.</param>
         /// <param name="speed">The speed the card will move.</param>
-        /// <param name="playerNum">The player index in playerCardPod array.
+        /// <param name="playerNum">The player index in playerCardPos array.
         /// This gets calculated based on the player number and selection!</param>
         /// <param name="index">The player index in the players array.</param>
         private void AnimateDealCard(Vector2 endPos, float speed, int playerNum, int index)
@@ -656,84 +656,84 @@ namespace LanvaVik
             }
             if (playerCount >= 2)
             {
-                int counter;
+                int cupNum;
                 for (int i = 0; i < animateCoffee.Count(); i++)
                 {
-                    counter = 0;
+                    cupNum = 0;
                     if (players[i].environment == 0)
                     {
-                        counter = 0;
+                        cupNum = 0;
                     }
                     else if (players[i].environment == 3)
                     {
-                        counter = 1;
+                        cupNum = 1;
                     }
                     else if (players[i].environment == 6)
                     {
-                        counter = 2;
+                        cupNum = 2;
                     }
                     else if (players[i].environment == 9)
                     {
-                        counter = 3;
+                        cupNum = 3;
                     }
 
-                    if (animateCoffee[counter])
+                    if (animateCoffee[cupNum])
                     {
                         if ((players[i].environment == 0 || players[i].environment == 3))
                         {
                             if (players[i].environment == 0)
                             {
-                                counter = 0;
+                                cupNum = 0;
                             }
                             else if (players[i].environment == 3)
                             {
-                                counter = 1;
+                                cupNum = 1;
                             }
 
-                            if (Math.Round(coffeeCupPos[counter].X) > Math.Round(coffeeEndPos[counter].X))
+                            if (Math.Round(coffeeCupPos[cupNum].X) > Math.Round(coffeeEndPos[cupNum].X))
                             {
-                                coffeeSpeed[counter] += .005f;
-                                coffeeCupPos[counter] += (coffeeEndPos[counter] - coffeeCupPos[counter]) * coffeeSpeed[counter];
+                                coffeeSpeed[cupNum] += .005f;
+                                coffeeCupPos[cupNum] += (coffeeEndPos[cupNum] - coffeeCupPos[cupNum]) * coffeeSpeed[cupNum];
                             }
                             else
                             {
-                                coffeeSpeed[counter] = .005f;
-                                coffeeTimers[counter] = 0;
-                                coffeeEndTime[counter] = coffeeRand.Next(1200, 2400);
-                                animateCoffee[counter] = false;
-                                if (counter == 0)
-                                    coffeeEndPos[counter] = new Vector2(150, 600);
-                                else if (counter == 1)
-                                    coffeeEndPos[counter] = new Vector2(150, 150);
+                                coffeeSpeed[cupNum] = .005f;
+                                coffeeTimers[cupNum] = 0;
+                                coffeeEndTime[cupNum] = coffeeRand.Next(1200, 2400);
+                                animateCoffee[cupNum] = false;
+                                if (cupNum == 0)
+                                    coffeeEndPos[cupNum] = new Vector2(150, 600);
+                                else if (cupNum == 1)
+                                    coffeeEndPos[cupNum] = new Vector2(150, 150);
                             }
                         }
                         else
                         {
                             if (players[i].environment == 6)
                             {
-                                counter = 2;
+                                cupNum = 2;
                             }
                             else if (players[i].environment == 9)
                             {
-                                counter = 3;
+                                cupNum = 3;
                             }
 
 
-                            if (Math.Round(coffeeCupPos[counter].X) < Math.Round(coffeeEndPos[counter].X))
+                            if (Math.Round(coffeeCupPos[cupNum].X) < Math.Round(coffeeEndPos[cupNum].X))
                             {
-                                coffeeSpeed[counter] += .005f;
-                                coffeeCupPos[counter] += (coffeeEndPos[counter] - coffeeCupPos[counter]) * coffeeSpeed[counter];
+                                coffeeSpeed[cupNum] += .005f;
+                                coffeeCupPos[cupNum] += (coffeeEndPos[cupNum] - coffeeCupPos[cupNum]) * coffeeSpeed[cupNum];
                             }
                             else
                             {
-                                coffeeSpeed[counter] = .005f;
-                                coffeeTimers[counter] = 0;
-                                coffeeEndTime[counter] = coffeeRand.Next(1200, 2400);
-                                animateCoffee[counter] = false;
-                                if (counter == 2)
-                                    coffeeEndPos[counter] = new Vector2(1100, 150);
-                                else if (counter == 3)
-                                    coffeeEndPos[counter] = new Vector2(1100, 600);
+                                coffeeSpeed[cupNum] = .005f;
+                                coffeeTimers[cupNum] = 0;
+                                coffeeEndTime[cupNum] = coffeeRand.Next(1200, 2400);
+                                animateCoffee[cupNum] = false;
+                                if (cupNum == 2)
+                                    coffeeEndPos[cupNum] = new Vector2(1100, 150);
+                                else if (cupNum == 3)
+                                    coffeeEndPos[cupNum] = new Vector2(1100, 600);
                             }
                         }
                     }
@@ -743,64 +743,64 @@ namespace LanvaVik
                         {
                             if (players[i].environment == 0)
                             {
-                                counter = 0;
+                                cupNum = 0;
                             }
                             else if (players[i].environment == 3)
                             {
-                                counter = 1;
+                                cupNum = 1;
                             }
 
-                            if (Math.Round(coffeeCupPos[counter].X) < Math.Round(coffeeEndPos[counter].X))
+                            if (Math.Round(coffeeCupPos[cupNum].X) < Math.Round(coffeeEndPos[cupNum].X))
                             {
-                                coffeeSpeed[counter] += .005f;
-                                coffeeCupPos[counter] += (coffeeEndPos[counter] - coffeeCupPos[counter]) * coffeeSpeed[counter];
+                                coffeeSpeed[cupNum] += .005f;
+                                coffeeCupPos[cupNum] += (coffeeEndPos[cupNum] - coffeeCupPos[cupNum]) * coffeeSpeed[cupNum];
                             }
                             else
                             {
-                                coffeeSpeed[counter] = .005f;
-                                coffeeTimers[counter] += 1;
-                                if (coffeeTimers[counter] > coffeeEndTime[counter])
+                                coffeeSpeed[cupNum] = .005f;
+                                coffeeTimers[cupNum] += 1;
+                                if (coffeeTimers[cupNum] > coffeeEndTime[cupNum])
                                 {
-                                    animateCoffee[counter] = true;
+                                    animateCoffee[cupNum] = true;
                                     soundBank.PlayCue("coffeesip");
                                 }
 
-                                if (counter == 0)
-                                    coffeeEndPos[counter] = new Vector2(-600, 600);
-                                else if (counter == 1)
-                                    coffeeEndPos[counter] = new Vector2(-600, 150);
+                                if (cupNum == 0)
+                                    coffeeEndPos[cupNum] = new Vector2(-600, 600);
+                                else if (cupNum == 1)
+                                    coffeeEndPos[cupNum] = new Vector2(-600, 150);
                             }
                         }
                         else
                         {
                             if (players[i].environment == 6)
                             {
-                                counter = 2;
+                                cupNum = 2;
                             }
                             else if (players[i].environment == 9)
                             {
-                                counter = 3;
+                                cupNum = 3;
                             }
 
-                            if (Math.Round(coffeeCupPos[counter].X) > Math.Round(coffeeEndPos[counter].X))
+                            if (Math.Round(coffeeCupPos[cupNum].X) > Math.Round(coffeeEndPos[cupNum].X))
                             {
-                                coffeeSpeed[counter] += .005f;
-                                coffeeCupPos[counter] += (coffeeEndPos[counter] - coffeeCupPos[counter]) * coffeeSpeed[counter];
+                                coffeeSpeed[cupNum] += .005f;
+                                coffeeCupPos[cupNum] += (coffeeEndPos[cupNum] - coffeeCupPos[cupNum]) * coffeeSpeed[cupNum];
                             }
                             else
                             {
-                                coffeeSpeed[counter] = .005f;
-                                coffeeTimers[counter] += 1;
-                                if (coffeeTimers[counter] > coffeeEndTime[counter])
+                                coffeeSpeed[cupNum] = .005f;
+                                coffeeTimers[cupNum] += 1;
+                                if (coffeeTimers[cupNum] > coffeeEndTime[cupNum])
                                 {
-                                    animateCoffee[counter] = true;
+                                    animateCoffee[cupNum] = true;
                                     soundBank.PlayCue("coffeesip");
                                 }
 
-                                if (counter == 2)
-                                    coffeeEndPos[counter] = new Vector2(1880, 150);
-                                else if (counter == 3)
-                                    coffeeEndPos[counter] = new Vector2(1880, 600);
+                                if (cupNum == 2)
+                                    coffeeEndPos[cupNum] = new Vector2(1880, 150);
+                                else if (cupNum == 3)
+                                    coffeeEndPos[cupNum] = new Vector2(1880, 600);
                             }
                         }
                     }

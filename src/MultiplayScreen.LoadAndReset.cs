@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
 using System;
-using LanvaVik;
 
 namespace LanvaVik
 {
@@ -22,7 +21,7 @@ namespace LanvaVik
                 else
                 {
                     tempCount++;
-                    string num = Math.Abs(i - (i + tempCount)).ToString();
+                    string num = tempCount.ToString();
                     if (i < 151) temperatures[i] = Content.Load<Texture2D>("temp/n" + num);
                 }
             }

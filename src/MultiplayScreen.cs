@@ -354,18 +354,18 @@ namespace LanvaVik
                 }
             }
             countTimerPlayPos = playPos;
-            int startTemp = 0;
+            int setEnv = 0;
             for (int j = 0; j < 4; ++j)
             {
-                if (startTemp > 9)
+                if (setEnv > 9)
                 {
-                    startTemp = 0;
+                    setEnv = 0;
                 }
                 if (!playerReady[j])
                 {
-                    players[j] = new Player(false, false, j,numCards, startTemp, null, true);
+                    players[j] = new Player(false, false, j,numCards, setEnv, null, true);
                 }
-                startTemp += 3;
+                setEnv += 3;
             }
             int randWho = randNum.Next(4);
             players[randWho].myTurn = true;
