@@ -271,7 +271,6 @@ namespace LanvaVik.Menus
         }
         void AnimateWater()
         {
-            float temp;
             if (animateWaterRight)
             {
                 if (!waterChangeSpeed)
@@ -286,10 +285,8 @@ namespace LanvaVik.Menus
                 }
                 if (waterPos[0].X < backgroundPos.X + 30)
                 {
-                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X, temp =
-                        waterPos[0].X += waterAnimSpeed);
-                    MathHelper.Clamp(backgroundPos.X - 30, backgroundPos.X - 30, temp =
-                        waterPos[1].X -= waterAnimSpeed);
+                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X, waterPos[0].X += waterAnimSpeed);
+                    MathHelper.Clamp(backgroundPos.X - 30, backgroundPos.X - 30, waterPos[1].X -= waterAnimSpeed);
                     if (!waterStart && Math.Round(waterPos[0].X) == Math.Round(backgroundPos.X))
                     {
                         waterChangeSpeed = true;
@@ -316,10 +313,8 @@ namespace LanvaVik.Menus
                 }
                 if (waterPos[0].X > backgroundPos.X - 30)
                 {
-                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X, temp =
-                        waterPos[0].X -= waterAnimSpeed);
-                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X - 30, temp =
-                        waterPos[1].X += waterAnimSpeed);
+                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X, waterPos[0].X -= waterAnimSpeed);
+                    MathHelper.Clamp(backgroundPos.X, backgroundPos.X - 30, waterPos[1].X += waterAnimSpeed);
 
                     if (!waterStart && Math.Round(waterPos[0].X) == Math.Round(backgroundPos.X))
                     {
