@@ -68,7 +68,7 @@ namespace LanvaVik
         /// </summary>
         protected override void Initialize()
         {
-            gameState = 11;
+            gameState = (int)PublicEnums.GameplayState.LogoScreen;
             playerIndexSet = false;
 
             spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -137,24 +137,24 @@ namespace LanvaVik
             audioEngine.Update();
             soundBank.PlayCue(@"ocean");
 
-            if (playerIndexSet && (gameState != 3 || gameState != 10))
+            if (playerIndexSet && (gameState != (int)PublicEnums.GameplayState.MultiPlayer || gameState != (int)PublicEnums.GameplayState.MultiGamePlay))
             {
                 input.Update(gameTime, player, false, 0);
             }
 
             // exit, press A, main menu, single player, multiplayer
-            if (gameState == 11)
+            if (gameState == (int)PublicEnums.GameplayState.LogoScreen)
             {
                 logoScreen.Update(gameTime);
                 if (!logoScreen.menuActive)
                 {
                     pressaMenu = new PressAMenu(Content, audioEngine, waveBank, soundBank, musicCategory, audioCategory, screenWidth, screenHeight, logoScreen);
                    
-                    gameState = 0;
+                    gameState = (int)PublicEnums.GameplayState.PressA;
                     SetActiveMenu((PublicEnums.GameplayState)gameState);
                 }
             }
-            if (gameState == 0)
+            if (gameState == (int)PublicEnums.GameplayState.PressA)
             {
                 pressaMenu.Update(gameTime);
                 player = pressaMenu.player;
@@ -164,7 +164,7 @@ namespace LanvaVik
                     mainMenu = new MainMenu(Content, audioEngine, waveBank, soundBank, musicCategory, audioCategory,
                                         screenWidth, screenHeight, pressaMenu);
                     gamerProfile = Gamer.SignedInGamers[player];
-                    gameState = 1;
+                    gameState = (int)PublicEnums.GameplayState.MainMenu;
                     playerIndexSet = true;
                     input.Update(gameTime, player, false, 0);
                     SetActiveMenu((PublicEnums.GameplayState)gameState);
@@ -174,7 +174,7 @@ namespace LanvaVik
                     Guide.ShowSignIn(1, false);
                 }
             }
-            else if (gameState == 1)
+            else if (gameState == (int)PublicEnums.GameplayState.MainMenu)
             {
                 mainMenu.Update(gameTime, input);
 
@@ -184,7 +184,7 @@ namespace LanvaVik
                     SetActiveMenu((PublicEnums.GameplayState)gameState);
                 }
             }
-            else if (gameState == 4)
+            else if (gameState == (int)PublicEnums.GameplayState.LearnToPlay)
             {
                 learnToPlay.Update(gameTime, input);
 
@@ -194,7 +194,7 @@ namespace LanvaVik
                     SetActiveMenu((PublicEnums.GameplayState)gameState);
                 }
             }
-            else if (gameState == 5)
+            else if (gameState == (int)PublicEnums.GameplayState.Credits)
             {
                 credits.Update(gameTime, input);
 
@@ -204,7 +204,7 @@ namespace LanvaVik
                     SetActiveMenu((PublicEnums.GameplayState)gameState);
                 }
             }
-            else if (gameState == 2)
+            else if (gameState == (int)PublicEnums.GameplayState.SinglePlayer)
             {
                 singlePlayerMenu.Update(gameTime, input);
 
@@ -249,7 +249,7 @@ namespace LanvaVik
                     }
                 }
             }
-            else if (gameState == 9)
+            else if (gameState == (int)PublicEnums.GameplayState.SingleGamePlay)
             {
                 if (!gameStarted && Gamer.SignedInGamers.Count > 0)
                 {
@@ -273,7 +273,7 @@ namespace LanvaVik
                     }
                 }
             }
-            else if (gameState == 3)
+            else if (gameState == (int)PublicEnums.GameplayState.MultiPlayer)
             {
                 multiPlayerMenu.Update(gameTime);
 
@@ -306,7 +306,7 @@ namespace LanvaVik
                     }
                 }
             }
-            else if (gameState == 10)
+            else if (gameState == (int)PublicEnums.GameplayState.MultiGamePlay)
             {
                 if (!gameStarted)
                 {
@@ -323,7 +323,7 @@ namespace LanvaVik
                     gameStarted = false;
                 }
             }
-            else if (gameState == 6) // quit game
+            else if (gameState == (int)PublicEnums.GameplayState.Quit) // quit game
             {
                 if (!playSoundOnce)
                 {
@@ -348,43 +348,43 @@ namespace LanvaVik
         {
             GraphicsDevice.Clear(Color.Black);
 
-            if (gameState == 11)
+            if (gameState == (int)PublicEnums.GameplayState.LogoScreen)
             {
                 logoScreen.Draw(gameTime, spriteBatch);
             }
 
-            if (gameState == 0)
+            if (gameState == (int)PublicEnums.GameplayState.PressA)
             {
                 pressaMenu.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 1)
+            else if (gameState == (int)PublicEnums.GameplayState.MainMenu)
             {
                 mainMenu.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 4)
+            else if (gameState == (int)PublicEnums.GameplayState.LearnToPlay)
             {
                 learnToPlay.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 5)
+            else if (gameState == (int)PublicEnums.GameplayState.Credits)
             {
                 credits.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 2)
+            else if (gameState == (int)PublicEnums.GameplayState.SinglePlayer)
             {
                 singlePlayerMenu.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 9)
+            else if (gameState == (int)PublicEnums.GameplayState.SingleGamePlay)
             {
                 if (gameStarted)
                 {
                     gamePlayScreen.Draw(gameTime, spriteBatch);
                 }
             }
-            else if (gameState == 3)
+            else if (gameState == (int)PublicEnums.GameplayState.MultiPlayer)
             {
                 multiPlayerMenu.Draw(gameTime, spriteBatch);
             }
-            else if (gameState == 10)
+            else if (gameState == (int)PublicEnums.GameplayState.MultiGamePlay)
             {
                 if (gameStarted)
                 {
@@ -427,7 +427,7 @@ namespace LanvaVik
             }
             else if (currentState == PublicEnums.GameplayState.Quit)
             {
-                gameState = 6;
+                gameState = (int)PublicEnums.GameplayState.Quit;
             }
 
         }

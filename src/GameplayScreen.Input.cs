@@ -282,7 +282,7 @@ namespace LanvaVik
                         {
                             clapSound.Stop(AudioStopOptions.Immediate);
                         }
-                        nextGameState = 1;
+                        nextGameState = (int)PublicEnums.GameplayState.MainMenu;
                         gameInProgress = false;
                     }
                     if (input.currentState.Buttons.Start == ButtonState.Pressed && input.prevState.Buttons.Start == ButtonState.Released)
@@ -355,7 +355,7 @@ namespace LanvaVik
                     {
                         soundBank.PlayCue("click");
                         isPaused = false;
-                        nextGameState = 1;
+                        nextGameState = (int)PublicEnums.GameplayState.MainMenu;
                         gameInProgress = false;
                         if (gameMusic.IsPlaying)
                         {

@@ -301,7 +301,7 @@ namespace LanvaVik
                                 {
                                     clapSound.Stop(AudioStopOptions.Immediate);
                                 }
-                                nextGameState = 1;
+                                nextGameState = (int)PublicEnums.GameplayState.MainMenu;
                                 gameInProgress = false;
                             }
                             if(mpInput.mpCurrState[i].Buttons.Start == ButtonState.Pressed && mpInput.mpPrevState[i].Buttons.Start == ButtonState.Released) 
@@ -358,7 +358,7 @@ namespace LanvaVik
                                 {
                                     soundBank.PlayCue("click");
                                     isPaused[i] = false;
-                                    nextGameState = 1;
+                                    nextGameState = (int)PublicEnums.GameplayState.MainMenu;
                                     gameInProgress = false;
                                     if (gameMusic.IsPlaying == true)
                                     {

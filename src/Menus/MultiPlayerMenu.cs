@@ -359,7 +359,7 @@ namespace LanvaVik.Menus
                                     playSoundOnce[j] = false;
                                 }
 
-                                nextGameState = 10;
+                                nextGameState = (int)PublicEnums.GameplayState.MultiGamePlay;
 
                                 menuActive = false;
 
@@ -375,7 +375,7 @@ namespace LanvaVik.Menus
                     {
                         if (playerReady[i] == false)
                         {
-                            nextGameState = 1;
+                            nextGameState = (int)PublicEnums.GameplayState.MainMenu;
 
                             menuActive = false;
 
