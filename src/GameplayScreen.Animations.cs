@@ -971,7 +971,7 @@ namespace LanvaVik
                 {
                     countTimer++;
                     int numOfPlayers = 0;
-                    int tempCountTimer = 0;
+                    int timeToNextNum = 0;
                     for (int i = 0; i < players.Count(); i++)
                     {
                         if (!players[i].eliminated)
@@ -982,18 +982,18 @@ namespace LanvaVik
 
                     if (numOfPlayers == 4)
                     {
-                        tempCountTimer = 40;
+                        timeToNextNum = 40;
                     }
                     else if (numOfPlayers == 3)
                     {
-                        tempCountTimer = 25;
+                        timeToNextNum = 25;
                     }
                     else if (numOfPlayers == 2)
                     {
-                        tempCountTimer = 5;
+                        timeToNextNum = 5;
                     }
 
-                    if (countTimer >= tempCountTimer)
+                    if (countTimer >= timeToNextNum)
                     {
                         if (countDownScale > 0)
                         {

@@ -273,15 +273,15 @@ namespace LanvaVik.Menus
 
             for (int i = 0; i < playerReady.Count(); i++)
             {
-                int sc = 0;
+                int readyCount = 0;
 
                 for (int j = 0; j < playerReady.Count(); j++)
                 {
                     if (playerReady[j] == true)
-                        sc++;
+                        readyCount++;
                 }
 
-                if (sc < 2)
+                if (readyCount < 2)
                     spriteBatch.Draw(minTwo, minTwoPos, null, Color.White, 0f, minTwoOrg, 1.0f, SpriteEffects.None, drawLayer);
 
                 if (playerReady[i] == true)
@@ -344,15 +344,15 @@ namespace LanvaVik.Menus
                         }
                         else
                         {
-                            int pCnt = 0;
+                            int readyCount = 0;
 
                             for (int j = 0; j < playerReady.Count(); j++)
                             {
                                 if (playerReady[j] == true)
-                                    pCnt++;
+                                    readyCount++;
                             }
 
-                            if (pCnt > 1)
+                            if (readyCount > 1)
                             {
                                 for (int j = 0; j < playSoundOnce.Count(); j++)
                                 {
@@ -403,15 +403,15 @@ namespace LanvaVik.Menus
         {
             for (int i = 0; i < pressAScale.Count(); i++)
             {
-                int sc = 0;
+                int readyCount = 0;
 
                 for (int j = 0; j < playerReady.Count(); j++)
                 {
                     if (playerReady[j] == true)
-                        sc++;
+                        readyCount++;
                 }
 
-                if (sc > 1 && !gameStarted)
+                if (readyCount > 1 && !gameStarted)
                 {
                     if (playerReady[i] == true && pressAScaleUp[i] == true)
                     {
