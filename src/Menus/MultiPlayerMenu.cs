@@ -227,7 +227,7 @@ namespace LanvaVik.Menus
 
         public void Update(GameTime gameTime)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAX_PLAYERS; i++)
             {
                 if (GamePad.GetState((PlayerIndex)i).Buttons.A == ButtonState.Pressed ||
                     GamePad.GetState((PlayerIndex)i).Buttons.Start == ButtonState.Pressed)
@@ -242,7 +242,7 @@ namespace LanvaVik.Menus
 
             if (Guide.IsVisible == false)
             {
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < MAX_PLAYERS; i++)
                 {
                     if (Gamer.SignedInGamers[(PlayerIndex)i] != null)
                     {
@@ -310,7 +310,7 @@ namespace LanvaVik.Menus
             drawLayer = 0.10f;
             spriteBatch.Draw(loadSign, loadSignPos, null, Color.White, 0f, loadSignOrg, 1.0f, SpriteEffects.None, drawLayer);
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAX_PLAYERS; i++)
             {
                 drawLayer = 0.40f;
                 spriteBatch.DrawString(gamerTagFont, gamerTag[i], gamerTagFontPos[i], gamerTagColor[i], 0f, gamerTagFontOrg[i], 1.0f, SpriteEffects.None, drawLayer);
