@@ -21,8 +21,7 @@ namespace LanvaVik
                 else
                 {
                     tempCount++;
-                    string num = tempCount.ToString();
-                    if (i < 151) temperatures[i] = Content.Load<Texture2D>("temp/n" + num);
+                    if (i < 151) temperatures[i] = Content.Load<Texture2D>("temp/n" + tempCount);
                 }
             }
 
@@ -94,8 +93,7 @@ namespace LanvaVik
             //Load hands
             for (int i = 0; i < hands.Count(); i++)
             {
-                string num = (i + 1).ToString();
-                if (i < 4) hands[i] = Content.Load<Texture2D>("hands/" + num);
+                if (i < 4) hands[i] = Content.Load<Texture2D>("hands/" + (i + 1));
                 else
                 {
                     if (i == 4) hands[i] = Content.Load<Texture2D>("hands/5a");
@@ -114,23 +112,19 @@ namespace LanvaVik
             {
                 if (i < 3)
                 {
-                    int num = i + 1;
-                    winBanners[i] = Content.Load<Texture2D>("winbanner/matterhorn_" + num);
+                    winBanners[i] = Content.Load<Texture2D>("winbanner/matterhorn_" + (i + 1));
                 }
                 else if (i < 6)
                 {
-                    int num = i - 2;
-                    winBanners[i] = Content.Load<Texture2D>("winbanner/denali_" + num);
+                    winBanners[i] = Content.Load<Texture2D>("winbanner/denali_" + (i - 2));
                 }
                 else if (i < 9)
                 {
-                    int num = i - 5;
-                    winBanners[i] = Content.Load<Texture2D>("winbanner/fiji_" + num);
+                    winBanners[i] = Content.Load<Texture2D>("winbanner/fiji_" + (i - 5));
                 }
                 else
                 {
-                    int num = i - 8;
-                    winBanners[i] = Content.Load<Texture2D>("winbanner/cyprus_" + num);
+                    winBanners[i] = Content.Load<Texture2D>("winbanner/cyprus_" + (i - 8));
                 }
             }
 
@@ -149,8 +143,7 @@ namespace LanvaVik
             cardTint = Content.Load<Texture2D>("cards/tint");
             for (int i = 0; i < flames.Count(); i++)
             {
-                int num = i + 1;
-                flames[i] = Content.Load<Texture2D>("flames/" + num);
+                flames[i] = Content.Load<Texture2D>("flames/" + (i + 1));
             }
             skipFlame = Content.Load<Texture2D>("flames/skip");
             //Load the countdown
