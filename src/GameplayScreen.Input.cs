@@ -37,10 +37,12 @@ namespace LanvaVik
                         if (thisPlayer.playerCards[thisPlayer.cardSelected] == 1)
                         {
                             thisPlayer.oneElevenSelect = true;
+                            thisPlayer.oneElevenChoice = false;
                         }
                         else
                         {
                             thisPlayer.oneElevenSelect = false;
+                            thisPlayer.oneElevenChoice = false;
                         }
                     }
                     if ((input.currentState.ThumbSticks.Left.X < 0 && input.prevState.ThumbSticks.Left.X == 0 ||

@@ -23,14 +23,14 @@ namespace LanvaVik {
               choice = players[j].playerCards[k];
             }
             if (players[j].playerCards[k] == 9) { // if you play 9 it will return to zero
-              thingToPlay = 0;
+              thingToPlay = Math.Min(thingToPlay, 0);
             } else if (players[j].playerCards[k] == 4) { // if you play 4, it will be -1
 
-              thingToPlay = -1;
+              thingToPlay = Math.Min(thingToPlay, -1);
 
             } else if (players[j].playerCards[k] == 10) { // if you play 10, it will be -2
 
-              thingToPlay = -2;
+              thingToPlay = Math.Min(thingToPlay, -2);
 
             }
             if (thingToPlay > players[j].playerCards[k]) { // keep the lowest value

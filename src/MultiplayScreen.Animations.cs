@@ -128,7 +128,7 @@ namespace LanvaVik
                 {
                     if (topCardRot >= MathHelper.ToRadians(-10))
                     {
-                        topCardDrawPos.Y += .25f;
+                        topCardDrawPos.Y += .15f;
                         topCardRot -= MathHelper.ToRadians(.1f);
                         topCardDrawPos.Y += .1f;
                     }

@@ -68,10 +68,12 @@ namespace LanvaVik
                                 if (players[i].playerCards[(players[i].cardSelected)] == 1)
                                 {
                                     players[i].oneElevenSelect = true;
+                                    players[i].oneElevenChoice = false;
                                 }
                                 else
                                 {
                                     players[i].oneElevenSelect = false;
+                                    players[i].oneElevenChoice = false;
                                 }
                             }
                             if ((mpInput.mpCurrState[i].ThumbSticks.Left.X < 0 && mpInput.mpPrevState[i].ThumbSticks.Left.X == 0
@@ -419,15 +421,15 @@ namespace LanvaVik
                             }
                             if(players[i].playerCards[j] == 9)
                             {
-                                compCardPickSpecial = 0;
+                                compCardPickSpecial = Math.Min(compCardPickSpecial, 0);
                             }
                             else if(players[i].playerCards[j] == 4)
                             {
-                                compCardPickSpecial = -1;
+                                compCardPickSpecial = Math.Min(compCardPickSpecial, -1);
                             }
                             else if(players[i].playerCards[j] == 10)
                             {
-                                compCardPickSpecial = -2;
+                                compCardPickSpecial = Math.Min(compCardPickSpecial, -2);
                             }
                             if(compCardPickSpecial > players[i].playerCards[j])
                             {

@@ -251,6 +251,7 @@ namespace LanvaVik.Menus
                     }
                     else
                         gamerTag[i] = "PLAYER " + (i + 1);
+                    gamerTagFontOrg[i] = gamerTagFont.MeasureString(gamerTag[i]) / 2;
                 }
                 UpdateAnimations();
                 HandleInput(gameTime);

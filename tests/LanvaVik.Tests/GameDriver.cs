@@ -52,6 +52,43 @@ namespace LanvaVik.Tests
             throw new MissingMemberException(owner.GetType().Name, name);
         }
 
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+        }
+
+        // the computer in seat 2 (the third) alone is on its turn, at the given temperature and hand, and picks its card
+        public static int ComputerPick(object screen, int totalTemp, int[] hand)
+        {
+            Player[] players = Field<Player[]>(screen, "players");
+            foreach (Player player in players)
+            {
+                player.myTurn = false;
+            }
+            players[2].myTurn = true;
+            players[2].eliminated = false;
+            players[2].playerCards = hand;
+            SetField(screen, "totalTemp", totalTemp);
+            SetField(screen, "compTurnDone", false);
+            SetField(screen, "animateCardPlayed", false);
+            SetField(screen, "animateHandRot", false);
+            screen.GetType().GetMethod("HandleAI").Invoke(screen, null);
+            return players[2].cardSelected;
+        }
+
+        // the top card bobs while it waits, many times over: how far it ends from where it began
+        public static float TopCardDrift(object screen)
+        {
+            SetField(screen, "animateTopCard", false);
+            float start = Field<Vector2>(screen, "topCardDrawPos").Y;
+            MethodInfo bob = screen.GetType().GetMethod("AnimateTopCardBob", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (int i = 0; i < 4000; i++)
+            {
+                bob.Invoke(screen, null);
+            }
+            return Math.Abs(Field<Vector2>(screen, "topCardDrawPos").Y - start);
+        }
+
         // one frame; the software renderer is slow, so only one frame a second is drawn
         public void Frame()
         {

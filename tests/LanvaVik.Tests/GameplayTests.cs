@@ -72,6 +72,11 @@ namespace LanvaVik.Tests
                 Assert.False(GameDriver.Field<bool>(screen, "gameOver"));
                 players = GameDriver.Field<Player[]>(screen, "players");
                 Assert.All(players, player => Assert.Equal(3, player.lanvaVikBars));
+
+                // near 99 a computer holding -10 and Skip keeps the lowest: the -10
+                Assert.Equal(0, GameDriver.ComputerPick(screen, 95, new[] { 10, 9, 5 }));
+                // the top card bobs about its place without drifting off
+                Assert.InRange(GameDriver.TopCardDrift(screen), 0, 51);
             }
         }
 
@@ -97,6 +102,11 @@ namespace LanvaVik.Tests
                 Assert.True(human.oneCardSelect);
                 game.Press(PlayerIndex.One, Buttons.DPadDown);
                 Assert.False(human.oneCardSelect);
+
+                // moving onto another one card takes the choice away again
+                human.playerCards[2] = (int)PublicEnums.CardTypes.OneEleven;
+                game.Press(PlayerIndex.One, Buttons.DPadRight);
+                Assert.False(human.oneElevenChoice);
             }
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using LanvaVik.Menus;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using GamePad = game::Microsoft.Xna.Framework.Input.GamePad;
@@ -57,6 +58,10 @@ namespace LanvaVik.Tests
                 game.Press(PlayerIndex.One, Buttons.A);
                 Assert.True(lobby.inputSet[0]);
                 Assert.True(lobby.playerReady[0]);
+                // pad One's gamertag is centred on its seat
+                SpriteFont font = GameDriver.Field<SpriteFont>(lobby, "gamerTagFont");
+                Assert.Equal(Environment.UserName, lobby.gamerTag[0]);
+                Assert.Equal(font.MeasureString(lobby.gamerTag[0]) / 2, GameDriver.Field<Vector2[]>(lobby, "gamerTagFontOrg")[0]);
 
                 // one ready pad cannot start; B un-readies, B again leaves for the main menu
                 game.Press(PlayerIndex.One, Buttons.A);
@@ -114,6 +119,21 @@ namespace LanvaVik.Tests
                 Assert.All(players, player => Assert.DoesNotContain(0, player.playerCards));
                 Assert.All(new[] { "five", "four", "three", "two", "one", "bellring" },
                     cue => Assert.Equal(1, game.CuesPlayed.GetValueOrDefault(cue)));
+
+                // pad One chooses on a one card, then moves onto another one card: the choice is taken away
+                players[0].playerCards = new[] { 1, 1, 5 };
+                game.Press(PlayerIndex.One, Buttons.DPadLeft);
+                game.Press(PlayerIndex.One, Buttons.DPadLeft);
+                game.Press(PlayerIndex.One, Buttons.DPadUp);
+                Assert.True(players[0].oneElevenChoice);
+                game.Press(PlayerIndex.One, Buttons.DPadRight);
+                Assert.Equal(1, players[0].cardSelected);
+                Assert.False(players[0].oneElevenChoice);
+
+                // near 99 a computer holding -10 and Skip keeps the lowest: the -10
+                Assert.Equal(0, GameDriver.ComputerPick(screen, 95, new[] { 10, 9, 5 }));
+                // the top card bobs about its place without drifting off
+                Assert.InRange(GameDriver.TopCardDrift(screen), 0, 51);
             }
         }
     }
